@@ -1,0 +1,121 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DllController
+{
+    /// <summary>
+    /// Borderless confirmation dialog with no control box. The buttons' DialogResult values give
+    /// the caller OK or Cancel.
+    /// </summary>
+    public class StartUpdateForm : Form
+    {
+        private IContainer components;
+        private Label StartUpdateLabel;
+        private Button ExitOKBtn;
+        private Button ExitCancelBtn;
+        public StartUpdateForm()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// OK closes a modal dialog through the button's DialogResult, not through this handler.
+        /// </summary>
+        private void StartUpdateOKBtn_Click(object sender, EventArgs e)
+        {
+
+        }
+        private void StartUpdateCancelBtn_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+        /// <summary>
+        /// Write-only. It replaces the whole label text, and the label resizes to fit.
+        /// </summary>
+        public String leftTimelabel
+        {
+            set
+            {
+                StartUpdateLabel.Text = value;
+            }
+        }
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.StartUpdateLabel = new System.Windows.Forms.Label();
+            this.ExitOKBtn = new System.Windows.Forms.Button();
+            this.ExitCancelBtn = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // StartUpdateLabel
+            // 
+            this.StartUpdateLabel.AutoSize = true;
+            this.StartUpdateLabel.Font = new System.Drawing.Font("MS UI Gothic", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.StartUpdateLabel.Location = new System.Drawing.Point(27, 38);
+            this.StartUpdateLabel.Name = "StartUpdateLabel";
+            this.StartUpdateLabel.Size = new System.Drawing.Size(494, 21);
+            this.StartUpdateLabel.TabIndex = 5;
+            this.StartUpdateLabel.Text = "Start Update OK?  (Total Update time = \" + 10+ \"[min])";
+            // 
+            // ExitOKBtn
+            // 
+            this.ExitOKBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.ExitOKBtn.Location = new System.Drawing.Point(302, 118);
+            this.ExitOKBtn.Name = "ExitOKBtn";
+            this.ExitOKBtn.Size = new System.Drawing.Size(242, 39);
+            this.ExitOKBtn.TabIndex = 4;
+            this.ExitOKBtn.Text = "OK";
+            this.ExitOKBtn.UseVisualStyleBackColor = true;
+            this.ExitOKBtn.Click += new System.EventHandler(this.StartUpdateOKBtn_Click);
+            // 
+            // ExitCancelBtn
+            // 
+            this.ExitCancelBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.ExitCancelBtn.Location = new System.Drawing.Point(31, 118);
+            this.ExitCancelBtn.Name = "ExitCancelBtn";
+            this.ExitCancelBtn.Size = new System.Drawing.Size(242, 39);
+            this.ExitCancelBtn.TabIndex = 3;
+            this.ExitCancelBtn.Text = "Cancel";
+            this.ExitCancelBtn.UseVisualStyleBackColor = true;
+            this.ExitCancelBtn.Click += new System.EventHandler(this.StartUpdateCancelBtn_Click);
+            // 
+            // StartUpdateForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(608, 170);
+            this.ControlBox = false;
+            this.Controls.Add(this.StartUpdateLabel);
+            this.Controls.Add(this.ExitOKBtn);
+            this.Controls.Add(this.ExitCancelBtn);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "StartUpdateForm";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+    }
+}
