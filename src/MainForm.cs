@@ -207,15 +207,26 @@ namespace DllController
 		}
 		private void EndInitializeWindow()
 		{
-			// Abort ends the splash thread, and with it the dialog whose message loop runs on that
-			// thread. Nothing else closes that form.
+			// Abort ends the splash thread and its message loop; the thread disposes the form on its
+			// way out, and Join waits for that.
 			initformThread.Abort();
+			initformThread.Join();
 		}
 		private void ShowInitForm()
 		{
 			// Created on the splash thread, so only that thread may touch it.
 			form = new InitializeForm();
-			form.ShowDialog();
+			// Run, not ShowDialog: under Mono a dialog disables the forms of every thread, and
+			// Abort skips its clean-up, which left the main window disabled.
+			try
+			{
+				Application.Run(form);
+			}
+			finally
+			{
+				// Reached when Abort ends the loop, and takes the splash off the screen.
+				form.Dispose();
+			}
 		}
 		private void buttonControl(bool enable)
 		{
@@ -520,6 +531,9 @@ namespace DllController
 			using(BinaryReader br = new BinaryReader(File.OpenRead(plistpath),System.Text.Encoding.ASCII))
 			{
 				PRODUCT product;
+				// Unbound while the rows are added: under Mono a grid that has a handle fails when
+				// a row goes into its empty table, and then neither paints the rows nor takes clicks.
+				dataGrid1.SetDataBinding(null, "");
 				try
 				{
 					// The loop has no exit condition and ends only through the catch below.
@@ -540,6 +554,7 @@ namespace DllController
 				}
 				catch
 				{
+					dataGrid1.SetDataBinding(dataSet1, dataTable1.TableName);
 					// Reached on every call, because the loop exits only by an exception. An
 					// exception thrown by EntryProduct also lands here, and the remaining records
 					// are skipped.
