@@ -531,8 +531,8 @@ namespace DllController
 			using(BinaryReader br = new BinaryReader(File.OpenRead(plistpath),System.Text.Encoding.ASCII))
 			{
 				PRODUCT product;
-				// Unbound while the rows are added: under Mono a grid that has a handle fails when
-				// a row goes into its empty table, and then neither paints the rows nor takes clicks.
+				// Unbound while the rows are added: under Mono the grid loses track of the first row
+				// added to its empty table, and then neither paints the rows nor takes clicks.
 				dataGrid1.SetDataBinding(null, "");
 				try
 				{
@@ -554,10 +554,10 @@ namespace DllController
 				}
 				catch
 				{
-					dataGrid1.SetDataBinding(dataSet1, dataTable1.TableName);
 					// Reached on every call, because the loop exits only by an exception. An
 					// exception thrown by EntryProduct also lands here, and the remaining records
 					// are skipped.
+					dataGrid1.SetDataBinding(dataSet1, dataTable1.TableName);
 					_CheckTimeLeft();
 					buttonControl(true);
 				}
