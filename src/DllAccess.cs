@@ -94,15 +94,20 @@ namespace DllController
                 {
                     hostname = sr.ReadLine();
                 }
+                sr.Close();
             }
             System.Net.IPHostEntry iphostentry = System.Net.Dns.GetHostEntry(hostn);
             System.Net.IPAddress adr = new System.Net.IPAddress(0);
             int i;
-            // Takes the first address beginning 172.31. With none, ip holds the bytes of the last
-            // address listed.
+            // Takes the first IPv4 address beginning 172.31. With none, ip holds the bytes of the
+            // last IPv4 address listed.
             for (i = 0; i < iphostentry.AddressList.Length; i++)
             {
                 adr = iphostentry.AddressList[i];
+                if (adr.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork)
+                {
+                    continue;
+                }
                 ip = adr.GetAddressBytes();
                 if (ip[0] == 172 && ip[1] == 31)
                 {
@@ -110,12 +115,13 @@ namespace DllController
                 }
             }
 
-            byte[] bkpath = System.Text.Encoding.ASCII.GetBytes("D:\\DATA\\");
+            byte[] bkpath = System.Text.Encoding.ASCII.GetBytes("D:\\DATA\\\0");
             if (hostname.Length <= 0)
             {
                 hostname = "MF" + ((int)ip[2]).ToString("d03") + ((int)ip[3]).ToString("d03");
             }
-            host = System.Text.Encoding.ASCII.GetBytes(hostname);
+            // At most 8 characters, so the last of the 9 bytes stays the terminating zero.
+            System.Text.Encoding.ASCII.GetBytes(hostname, 0, Math.Min(hostname.Length, host.Length - 1), host, 0);
 
             return InitialNN3Dlls(host, ip, bkpath);
         }

@@ -1094,7 +1094,10 @@ namespace DllController
 				if (val != null && val != DBNull.Value)
 				{
 					ResourceManager rm = new ResourceManager(DllController.Properties.Resources.ResourceManager.BaseName, this.GetType().Assembly);
-					g.DrawImage((System.Drawing.Image)rm.GetObject(val.ToString()), bounds);
+					using(System.Drawing.Image image = (System.Drawing.Image)rm.GetObject(val.ToString()))
+					{
+						g.DrawImage(image, bounds);
+					}
 				}
 			}
 			/// <summary>
@@ -1518,7 +1521,7 @@ namespace DllController
 			{
 				///<summary>Duplication eliminate</summary>
 				//サポート機器の更新を行う場合
-				if(GetStringFromByte(product.ProductName).Equals("UIP"))
+				if("UIP".Equals(GetStringFromByte(product.ProductName)))
 				{
 					if(fui.Name.Equals("FAR-14x7 UIP UNIT") || fui.Name.Equals("GD-700 UIP UNIT") ||
 						fui.Name.Equals("RCU-021") || fui.Name.Equals("PCU-001") || fui.Name.Equals("TCU-001"))
@@ -1526,7 +1529,7 @@ namespace DllController
 						return true;
 					}
 				}
-				else if(GetStringFromByte(product.ProductName).Equals("GD300_INUPPG"))
+				else if("GD300_INUPPG".Equals(GetStringFromByte(product.ProductName)))
 				{
 					if(fui.Name.Equals("GD300") ||
 						fui.Name.Equals("RCU-021") || fui.Name.Equals("PCU-001") || fui.Name.Equals("TCU-001"))
@@ -1534,7 +1537,7 @@ namespace DllController
 						return true;
 					}
 				}
-				else if(GetStringFromByte(product.ProductName).Equals("FSS1210_INUPPG"))
+				else if("FSS1210_INUPPG".Equals(GetStringFromByte(product.ProductName)))
 				{
 					if(fui.Name.Equals("FSS1211") ||
 						fui.Name.Equals("FSS1212"))
@@ -1542,7 +1545,7 @@ namespace DllController
 						return true;
 					}
 				}
-				else if(GetStringFromByte(product.ProductName).Equals("FCV2100_INUPPG"))
+				else if("FCV2100_INUPPG".Equals(GetStringFromByte(product.ProductName)))
 				{
 					if(fui.Name.Equals("FCV2101") ||
 						fui.Name.Equals("TCU-001"))
@@ -1819,8 +1822,9 @@ namespace DllController
 		///<summary>Update file end product for output</summary>
 		private void _MakeAppList()
 		{
-			// A relative path, so the file goes to the current directory. Any exception while
-			// writing is swallowed, and Start_Click exits regardless.
+			// A relative path, so the file goes to the current directory. When writing fails, the
+			// DLLs are shut down and the process exits with code 1, so the update step does not run
+			// on a missing or partial list.
 			String filename = ".\\applist.txt";
 
 			if(File.Exists(filename) == false)
@@ -1861,6 +1865,8 @@ namespace DllController
 			}
 			catch
 			{
+				DllAccess.EndNN3Dlls();
+				System.Environment.Exit(1);
 			}
 		}
 

@@ -38,13 +38,12 @@ static void Record(const char *line)
         fclose(log);
 }
 
-/* host and ip come without a terminating zero: the host name that InitializeNN3Dll builds is
- * "MF" and six digits, 8 bytes, and the address is 4 bytes. */
+/* host and bkpath are zero-terminated strings; ip is the 4 bytes of an IPv4 address. */
 int InitialNN3Dlls(const char *host, const unsigned char *ip, const char *bkpath)
 {
     char line[64];
 
-    snprintf(line, sizeof line, "InitialNN3Dlls %.8s %u.%u.%u.%u", host, ip[0], ip[1], ip[2], ip[3]);
+    snprintf(line, sizeof line, "InitialNN3Dlls %s %u.%u.%u.%u", host, ip[0], ip[1], ip[2], ip[3]);
     Record(line);
     return 1;
 }

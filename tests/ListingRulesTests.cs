@@ -45,6 +45,7 @@ namespace DllController.Tests
                 .Fui("far1xp.fui", "FAR-14x7 UIP UNIT", "Application", "1.0")
                 .Fui("gd700xp.fui", "GD-700 UIP UNIT", "Application", "1.0")
                 .Fui("rcuxp.fui", "RCU-021", "Boot", "1.0")
+                .Device("1300000000000000", "", "0.1")
                 .Device("1300000000000001", "UIP", "0.1", isMyProduct: 2)
                 .Device("1300000000000002", "UIP", "0.1", isMyProduct: 0)
                 .Fui("own1xp.fui", "OWN", "Application", "1.0", ownTime: "300",
@@ -110,6 +111,8 @@ namespace DllController.Tests
         [Fact]
         public void AliasesMatchSeveralFuisAndOwnProductsListTheApplicationOnce()
         {
+            // A device with no name matches no FUI, and the devices after it are still listed.
+            Assert.Equal(0, RowCount("1300000000000000"));
             Assert.Equal(new[] { "FAR-14x7 UIP UNIT", "GD-700 UIP UNIT" },
                 Bench.Rows(listing.Form, "1300000000000001").Select(r => (string)r["Product name"]).OrderBy(n => n));
             Assert.Equal(3, RowCount("1300000000000002"));
