@@ -26,7 +26,7 @@ namespace DllController
 		private const byte SIZEOF_SOFT_VER	= 32;
 
 		///<summary>String which is displayed in the panel("Product name")</summary>
-		private const string str_ProructName	= "Product name";
+		private const string str_ProductName	= "Product name";
 		///<summary>String which is displayed in the panel("Nickname")</summary>
 		private const string str_NickName		= "Nickname";
 		///<summary>String which is displayed in the panel("Current prog#")</summary>
@@ -797,7 +797,7 @@ namespace DllController
 			// Define DataTable's structure
 			// dataTable.columns.Add(Name String),(ValueType)
 			// 列ヘッダを作成
-			DataColumn proName = dataTable1.Columns.Add(str_ProructName);
+			DataColumn proName = dataTable1.Columns.Add(str_ProductName);
 			DataColumn nickName = dataTable1.Columns.Add(str_NickName);
 			DataColumn proVer = dataTable1.Columns.Add(str_CurrentProgNo);
 			DataColumn uniqueID = dataTable1.Columns.Add(str_UniqueID);
@@ -832,7 +832,7 @@ namespace DllController
 			DataGridTextBoxColumnEx uniqueIDColumn = new DataGridTextBoxColumnEx();
 			DataGridTextBoxColumnEx itemColumn = new DataGridTextBoxColumnEx();
 			DataGridTextBoxColumnEx storageVerColumn = new DataGridTextBoxColumnEx();
-			DataGridTextBoxColumnEx updateTimeeColumn = new DataGridTextBoxColumnEx();
+			DataGridTextBoxColumnEx updateTimeColumn = new DataGridTextBoxColumnEx();
 			DataGridTextBoxColumnEx waitTimeColumn = new DataGridTextBoxColumnEx();
 			DataGridTextBoxColumnEx pathColumn = new DataGridTextBoxColumnEx();
 			DataGridTextBoxColumnEx argColumn = new DataGridTextBoxColumnEx();
@@ -846,7 +846,7 @@ namespace DllController
 			uniqueIDColumn.MappingName = uniqueID.ColumnName;
 			itemColumn.MappingName = itemName.ColumnName;
 			storageVerColumn.MappingName = storageVer.ColumnName;
-			updateTimeeColumn.MappingName = updateTime.ColumnName;
+			updateTimeColumn.MappingName = updateTime.ColumnName;
 			waitTimeColumn.MappingName = waitTime.ColumnName;
 			pathColumn.MappingName = pathName.ColumnName;
 			argColumn.MappingName = argName.ColumnName;
@@ -860,7 +860,7 @@ namespace DllController
 			uniqueIDColumn.HeaderText = uniqueID.ColumnName;
 			itemColumn.HeaderText = itemName.ColumnName;
 			storageVerColumn.HeaderText = storageVer.ColumnName;
-			updateTimeeColumn.HeaderText = updateTime.ColumnName;
+			updateTimeColumn.HeaderText = updateTime.ColumnName;
 			waitTimeColumn.HeaderText = waitTime.ColumnName;
 			pathColumn.HeaderText = pathName.ColumnName;
 			argColumn.HeaderText = argName.ColumnName;
@@ -885,7 +885,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 130;
 				storageVerColumn.Width = 200;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -901,7 +901,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 167;
 				storageVerColumn.Width = 263;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -917,7 +917,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 192;
 				storageVerColumn.Width = 330;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -933,7 +933,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 130;
 				storageVerColumn.Width = 200;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -949,7 +949,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 192;
 				storageVerColumn.Width = 330;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -965,7 +965,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 260;
 				storageVerColumn.Width = 400;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -981,7 +981,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 312;
 				storageVerColumn.Width = 480;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -998,7 +998,7 @@ namespace DllController
 				uniqueIDColumn.Width = NWIDE;
 				itemColumn.Width = 110;
 				storageVerColumn.Width = 160;
-				updateTimeeColumn.Width = NWIDE;
+				updateTimeColumn.Width = NWIDE;
 				waitTimeColumn.Width = NWIDE;
 				pathColumn.Width = NWIDE;
 				argColumn.Width = NWIDE;
@@ -1014,7 +1014,7 @@ namespace DllController
 			uniqueIDColumn.ReadOnly = true;
 			itemColumn.ReadOnly = true;
 			storageVerColumn.ReadOnly = true;
-			updateTimeeColumn.ReadOnly = true;
+			updateTimeColumn.ReadOnly = true;
 			waitTimeColumn.ReadOnly = true;
 			pathColumn.ReadOnly = true;
 			argColumn.ReadOnly = true;
@@ -1028,7 +1028,7 @@ namespace DllController
 			uniqueIDColumn.NullText = "";
 			itemColumn.NullText = "";
 			storageVerColumn.NullText = "";
-			updateTimeeColumn.NullText = "";
+			updateTimeColumn.NullText = "";
 			waitTimeColumn.NullText = "";
 			pathColumn.NullText = "";
 			argColumn.NullText = "";
@@ -1050,7 +1050,7 @@ namespace DllController
 			tableStyle.GridColumnStyles.Add(proVerColumn);
 			tableStyle.GridColumnStyles.Add(storageVerColumn);
 			tableStyle.GridColumnStyles.Add(resultColumn);
-			tableStyle.GridColumnStyles.Add(updateTimeeColumn);
+			tableStyle.GridColumnStyles.Add(updateTimeColumn);
 			tableStyle.GridColumnStyles.Add(waitTimeColumn);
 			tableStyle.GridColumnStyles.Add(pathColumn);
 			tableStyle.GridColumnStyles.Add(argColumn);
@@ -1063,7 +1063,7 @@ namespace DllController
 			// DataTable column order.
 			NickNameColumn	= tableStyle.GridColumnStyles.IndexOf(nickNameColumn);
 			ItemColumn		= tableStyle.GridColumnStyles.IndexOf(itemColumn);
-			TimeColumn		= tableStyle.GridColumnStyles.IndexOf(updateTimeeColumn);
+			TimeColumn		= tableStyle.GridColumnStyles.IndexOf(updateTimeColumn);
 			PathColumn		= tableStyle.GridColumnStyles.IndexOf(pathColumn);
 			ArgColumn		= tableStyle.GridColumnStyles.IndexOf(argColumn);
 			UpdateColumn	= tableStyle.GridColumnStyles.IndexOf(updateColumn);
@@ -1623,20 +1623,20 @@ namespace DllController
 			// The product count is read only after the fixed 3000 ms wait above. FileMode.Create
 			// truncates whatever the previous scan left. Records are written in the field order
 			// _EntryProductToList reads back.
-			BinaryWriter br = new BinaryWriter(fs);
+			BinaryWriter bw = new BinaryWriter(fs);
 
 			for(int i=0; i<DllAccess.GetNumOfProduct(); i++)
 			{
 				DllAccess.PRODUCT product = new DllAccess.PRODUCT();
 				DllAccess.GetProduct(i, ref product);
-				br.Write(product.UniqueID);
-				br.Write(product.ProductName);
-				br.Write(product.Nickname);
-				br.Write(product.PresentVersion);
-				br.Write((byte)product.IsMyProduct);
-				br.Write(product.IpAddress);
+				bw.Write(product.UniqueID);
+				bw.Write(product.ProductName);
+				bw.Write(product.Nickname);
+				bw.Write(product.PresentVersion);
+				bw.Write((byte)product.IsMyProduct);
+				bw.Write(product.IpAddress);
 			}
-			br.Close();
+			bw.Close();
 		}
 
 		/// <summary>Examine what the renewal was chosen while you saw it</summary>
