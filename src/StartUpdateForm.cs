@@ -13,8 +13,8 @@ namespace DllController
     {
         private IContainer components;
         private Label StartUpdateLabel;
-        private Button ExitOKBtn;
-        private Button ExitCancelBtn;
+        private Button StartUpdateOKBtn;
+        private Button StartUpdateCancelBtn;
         public StartUpdateForm()
         {
             InitializeComponent();
@@ -62,8 +62,8 @@ namespace DllController
         private void InitializeComponent()
         {
             this.StartUpdateLabel = new System.Windows.Forms.Label();
-            this.ExitOKBtn = new System.Windows.Forms.Button();
-            this.ExitCancelBtn = new System.Windows.Forms.Button();
+            this.StartUpdateOKBtn = new System.Windows.Forms.Button();
+            this.StartUpdateCancelBtn = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // StartUpdateLabel
@@ -76,27 +76,27 @@ namespace DllController
             this.StartUpdateLabel.TabIndex = 5;
             this.StartUpdateLabel.Text = "Start Update OK?  (Total Update time = \" + 10+ \"[min])";
             // 
-            // ExitOKBtn
+            // StartUpdateOKBtn
             // 
-            this.ExitOKBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.ExitOKBtn.Location = new System.Drawing.Point(302, 118);
-            this.ExitOKBtn.Name = "ExitOKBtn";
-            this.ExitOKBtn.Size = new System.Drawing.Size(242, 39);
-            this.ExitOKBtn.TabIndex = 4;
-            this.ExitOKBtn.Text = "OK";
-            this.ExitOKBtn.UseVisualStyleBackColor = true;
-            this.ExitOKBtn.Click += new System.EventHandler(this.StartUpdateOKBtn_Click);
+            this.StartUpdateOKBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.StartUpdateOKBtn.Location = new System.Drawing.Point(302, 118);
+            this.StartUpdateOKBtn.Name = "StartUpdateOKBtn";
+            this.StartUpdateOKBtn.Size = new System.Drawing.Size(242, 39);
+            this.StartUpdateOKBtn.TabIndex = 4;
+            this.StartUpdateOKBtn.Text = "OK";
+            this.StartUpdateOKBtn.UseVisualStyleBackColor = true;
+            this.StartUpdateOKBtn.Click += new System.EventHandler(this.StartUpdateOKBtn_Click);
             // 
-            // ExitCancelBtn
+            // StartUpdateCancelBtn
             // 
-            this.ExitCancelBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.ExitCancelBtn.Location = new System.Drawing.Point(31, 118);
-            this.ExitCancelBtn.Name = "ExitCancelBtn";
-            this.ExitCancelBtn.Size = new System.Drawing.Size(242, 39);
-            this.ExitCancelBtn.TabIndex = 3;
-            this.ExitCancelBtn.Text = "Cancel";
-            this.ExitCancelBtn.UseVisualStyleBackColor = true;
-            this.ExitCancelBtn.Click += new System.EventHandler(this.StartUpdateCancelBtn_Click);
+            this.StartUpdateCancelBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.StartUpdateCancelBtn.Location = new System.Drawing.Point(31, 118);
+            this.StartUpdateCancelBtn.Name = "StartUpdateCancelBtn";
+            this.StartUpdateCancelBtn.Size = new System.Drawing.Size(242, 39);
+            this.StartUpdateCancelBtn.TabIndex = 3;
+            this.StartUpdateCancelBtn.Text = "Cancel";
+            this.StartUpdateCancelBtn.UseVisualStyleBackColor = true;
+            this.StartUpdateCancelBtn.Click += new System.EventHandler(this.StartUpdateCancelBtn_Click);
             // 
             // StartUpdateForm
             // 
@@ -105,8 +105,8 @@ namespace DllController
             this.ClientSize = new System.Drawing.Size(608, 170);
             this.ControlBox = false;
             this.Controls.Add(this.StartUpdateLabel);
-            this.Controls.Add(this.ExitOKBtn);
-            this.Controls.Add(this.ExitCancelBtn);
+            this.Controls.Add(this.StartUpdateOKBtn);
+            this.Controls.Add(this.StartUpdateCancelBtn);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

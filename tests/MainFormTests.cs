@@ -178,7 +178,7 @@ namespace DllController.Tests
                 Bench.WhenShown<StartUpdateForm>(dialog =>
                 {
                     question = dialog.Controls["StartUpdateLabel"].Text;
-                    Bench.Press(dialog, "ExitCancelBtn");
+                    Bench.Press(dialog, "StartUpdateCancelBtn");
                 });
                 ((Button)form.Controls["Start"]).PerformClick();
                 Assert.Equal("Start Update OK?  (Total Update time = 120[min])", question);
