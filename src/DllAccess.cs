@@ -43,20 +43,20 @@ namespace DllController
         [StructLayout(LayoutKind.Sequential,CharSet=CharSet.Ansi)]
         public struct PRODUCT
         {
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst= (int)8)] public byte[] UniqueID;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst= 8)] public byte[] UniqueID;
                                                 /* bit7 of UniqueID that is the locking flag */
                                                 /* never use the value of bit 7 even if they are knowing. */
                                                 /* only IsMyNN3Dll function can use the bit-7-value of UniqueID. */ 
 
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst= (int)(SIZEOF_NAME+1))] public byte[] ProductName;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst= SIZEOF_NAME+1)] public byte[] ProductName;
 
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst= (int)(SIZEOF_NAME+1))] public byte[] Nickname;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst= SIZEOF_NAME+1)] public byte[] Nickname;
 
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst= (int)(SIZEOF_SOFT_VER+1))] public byte[] PresentVersion;	/* Ver.xxx.yyy.zzz */
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst= SIZEOF_SOFT_VER+1)] public byte[] PresentVersion;	/* Ver.xxx.yyy.zzz */
             
             public PRODUCT_IS IsMyProduct;
             
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst= (int)4)] public byte[] IpAddress;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst= 4)] public byte[] IpAddress;
         };
 
             
@@ -118,7 +118,7 @@ namespace DllController
             byte[] bkpath = System.Text.Encoding.ASCII.GetBytes("D:\\DATA\\\0");
             if (hostname.Length <= 0)
             {
-                hostname = "MF" + ((int)ip[2]).ToString("d03") + ((int)ip[3]).ToString("d03");
+                hostname = "MF" + ip[2].ToString("d03") + ip[3].ToString("d03");
             }
             // At most 8 characters, so the last of the 9 bytes stays the terminating zero.
             System.Text.Encoding.ASCII.GetBytes(hostname, 0, Math.Min(hostname.Length, host.Length - 1), host, 0);
@@ -129,13 +129,12 @@ namespace DllController
         {
             byte[] osnum = new byte[28];
 
-            WS_ERR rv = WSGetOSPGNumber(osnum, 28);
+            WS_ERR rv = WSGetOSPGNumber(osnum, osnum.Length);
 
             // The bytes are read as UTF-16, so 28 bytes hold at most 14 characters. Trailing NUL
             // characters are trimmed.
             String str = System.Text.Encoding.Unicode.GetString(osnum);
-            char[] aa = new char[1];
-            osnumber = str.TrimEnd(aa);
+            osnumber = str.TrimEnd('\0');
  
             return rv;
         }

@@ -571,8 +571,7 @@ namespace DllController
 		/// <summary>Displayed on Products List</summary>
 		private void GetAllFUI()
 		{
-			string Directory = System.IO.Directory.GetCurrentDirectory();
-			GetFUIs(Directory);
+			GetFUIs(Directory.GetCurrentDirectory());
 		}
 		#endregion
 
@@ -1321,24 +1320,24 @@ namespace DllController
 					{
 						if(i == 0)
 						{
-							contents.PathOther = contents.PathOther + dir.ToString() + "\\" + strArray[i].Substring(2);
+							contents.PathOther = contents.PathOther + dir + "\\" + strArray[i].Substring(2);
 						}
 						else
 						{
 							// Resolved arguments are quoted, so a dir that contains spaces still
 							// passes as one argument.
-							contents.ArgumentOther = contents.ArgumentOther + @"""" + dir.ToString() + "\\" + strArray[i].Substring(2) + @""" ";
+							contents.ArgumentOther = contents.ArgumentOther + @"""" + dir + "\\" + strArray[i].Substring(2) + @""" ";
 						}
 					}
 					else if(strArray[i].StartsWith("../") || strArray[i].StartsWith(@"..\"))
 					{
 						if(i == 0)
 						{
-							contents.PathOther = contents.PathOther + dir.ToString() + "\\..\\" + strArray[i].Substring(3);
+							contents.PathOther = contents.PathOther + dir + "\\..\\" + strArray[i].Substring(3);
 						}
 						else
 						{
-							contents.ArgumentOther = contents.ArgumentOther + @"""" + dir.ToString() + "\\..\\" + strArray[i].Substring(3) + @""" ";
+							contents.ArgumentOther = contents.ArgumentOther + @"""" + dir + "\\..\\" + strArray[i].Substring(3) + @""" ";
 						}
 					}
 					else if(i == 0)
@@ -1401,22 +1400,22 @@ namespace DllController
 					{
 						if(i == 0)
 						{
-							contents.PathOwn = contents.PathOwn + dir.ToString() + "\\" + strArray[i].Substring(2);
+							contents.PathOwn = contents.PathOwn + dir + "\\" + strArray[i].Substring(2);
 						}
 						else
 						{
-							contents.ArgumentOwn = contents.ArgumentOwn + @"""" + dir.ToString() + "\\" + strArray[i].Substring(2) + @""" ";
+							contents.ArgumentOwn = contents.ArgumentOwn + @"""" + dir + "\\" + strArray[i].Substring(2) + @""" ";
 						}
 					}
 					else if(strArray[i].StartsWith("../") || strArray[i].StartsWith(@"..\"))
 					{
 						if(i == 0)
 						{
-							contents.PathOwn = contents.PathOwn + dir.ToString() + "\\..\\" + strArray[i].Substring(3);
+							contents.PathOwn = contents.PathOwn + dir + "\\..\\" + strArray[i].Substring(3);
 						}
 						else
 						{
-							contents.ArgumentOwn = contents.ArgumentOwn + @"""" + dir.ToString() + "\\..\\" + strArray[i].Substring(3) + @""" ";
+							contents.ArgumentOwn = contents.ArgumentOwn + @"""" + dir + "\\..\\" + strArray[i].Substring(3) + @""" ";
 						}
 					}
 					else if(i == 0)
@@ -1679,7 +1678,7 @@ namespace DllController
 					workCode[count++] = newCode[k];
 				}
 				///<summary>*flag creation</summary>
-				star = newCode[k] == '*' ? true : false;
+				star = newCode[k] == '*';
 			}
 
 			///<summary>Substitution of work region</summary>
